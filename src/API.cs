@@ -253,8 +253,8 @@ namespace ElroNia
         }
         public static float GetUserParameter(IntPtr apoComHandle, int paramId, bool isUSB, bool isHook)
         {
-            // Zero is returned both when the native call throws and when it legitimately reports
-            // zero, so callers cannot tell a failed read from a real 0.0 value.
+            // NaN is returned when the native call throws, so callers can tell a failed read from a
+            // real 0.0 value.
             float paramValue = 0;
             try
             {
@@ -269,7 +269,7 @@ namespace ElroNia
             }
             catch (Exception)
             {
-
+                paramValue = float.NaN;
             }
             return paramValue;
         }
@@ -301,8 +301,7 @@ namespace ElroNia
         /// </summary>
         public static int GetLastError(IntPtr apoComHandle, bool isUSB, bool isHook)
         {
-            // A swallowed exception yields 0, which is indistinguishable from a native "no error"
-            // code if the native side uses 0 that way.
+            // A swallowed exception yields -1, so it cannot be read as a native "no error" code of 0.
             int apoResult = 0;
             try
             {
@@ -315,7 +314,7 @@ namespace ElroNia
             }
             catch (Exception)
             {
-
+                apoResult = -1;
             }
             return apoResult;
         }
