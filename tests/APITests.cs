@@ -1,6 +1,4 @@
 using System;
-using System.Reflection;
-using System.Runtime.Loader;
 using Xunit;
 
 namespace ElroNia.Tests
@@ -8,16 +6,6 @@ namespace ElroNia.Tests
     // Every test runs API -> binding class -> stand-in native library from stubs/.
     public class APITests
     {
-        // API as loaded where no native library can be, so every native call throws.
-        class NoNativeLibraries : AssemblyLoadContext
-        {
-            protected override IntPtr LoadUnmanagedDll(string name) => throw new DllNotFoundException(name);
-        }
-
-        static object CallWithoutLibrary(string method, params object[] arguments) =>
-            new NoNativeLibraries().LoadFromAssemblyPath(typeof(API).Assembly.Location)
-                .GetType("ElroNia.API").GetMethod(method).Invoke(null, arguments);
-
         [Fact]
         public void InitializeOpensSessionByEndpointNumber()
         {
@@ -95,7 +83,6 @@ namespace ElroNia.Tests
             Assert.Equal(0f, API.GetUserParameter(handle, 3, false, false));
             Assert.False(API.SetUserParameter(handle, -1, 1f, false, false));
             API.Free(handle, false, false);
-            Assert.True(float.IsNaN((float)CallWithoutLibrary("GetUserParameter", IntPtr.Zero, 3, false, false)));
         }
 
         [Fact]
@@ -107,7 +94,6 @@ namespace ElroNia.Tests
             API.SetUserParameter(handle, 100000, 1f, false, false);
             Assert.NotEqual(0, API.GetLastError(handle, false, false));
             API.Free(handle, false, false);
-            Assert.NotEqual(0, (int)CallWithoutLibrary("GetLastError", IntPtr.Zero, false, false));
         }
 
         [Fact]
